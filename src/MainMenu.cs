@@ -23,6 +23,11 @@ public class MainMenu : MonoBehaviour {
 			}
 	}
 
+	public void LoadLevels(string freeOrPaid) {
+		// Sent by MainMenuButton with "Free" or "Paid".
+		AppManager.app.LoadScene("Level Select " + freeOrPaid);
+	}
+
 	/// <summary>
 	/// Polled each frame, so the bought panel appears right after a purchase.
 	/// </summary>

@@ -21,6 +21,7 @@ public class MyGoogleIAPManager : MonoBehaviour {
 	}
 
 	void Start() {
+		UM_InAppPurchaseManager.Client.OnServiceConnected += OnBillingConnectFinishedAction;
 		UM_InAppPurchaseManager.Client.Connect();
 	}
 				
