@@ -152,7 +152,7 @@ public static class Scenes
         manager.share_on_paid = UiButton("ShareOnPaid", levels, 1680, -350, s => s.ShareGame, sharePic).gameObject;
 
         var reset = Obj("ResetDialogue", null, 0, 0, false);
-        manager.reset_on_paid = UiButton<ButtonActionReset>("Reset", levels, 880, -350, b => b.ShowResetDialogue, b => (b.levels, b.reset) = (levels, reset)).gameObject;
+        manager.reset_on_paid = UiButton<ButtonActionReset>("Reset", levels, 1080, -350, b => b.ShowResetDialogue, b => (b.levels, b.reset) = (levels, reset)).gameObject;
         UiButton<ButtonActionResetYes>("ResetYes", reset, -150, 0, b => b.ResetStars, b => (b.levels, b.reset) = (levels, reset));
         UiButton<ButtonActionResetNo>("ResetNo", reset, 150, 0, b => b.CloseDialogue, b => (b.levels, b.dialogue) = (levels, reset));
 

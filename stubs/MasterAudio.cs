@@ -15,8 +15,6 @@ namespace DarkTonic.MasterAudio
             set { if (value != master) Console.WriteLine($"master volume {value}"); master = value; }
         }
 
-        public static float PlaylistVolume => playlists;
-
         public static void FadeAllPlaylistsToVolume(float volume, float fadeTime)
         {
             if (volume != playlists) Console.WriteLine($"playlists to volume {volume}");
