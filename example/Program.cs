@@ -35,7 +35,7 @@ public static class Host
     {
         var words = line.Split(' ', StringSplitOptions.RemoveEmptyEntries);
         var targets = words.Skip(1).Select(GameObject.Find).ToArray();
-        var missing = words.Skip(1).Where(w => GameObject.Find(w) == null).FirstOrDefault();
+        var missing = words.Skip(1).Where((w, i) => targets[i] == null).FirstOrDefault();
         switch (words.FirstOrDefault())
         {
             case null:

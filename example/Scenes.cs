@@ -7,7 +7,7 @@ using UnityEngine.UI;
 
 public static class Scenes
 {
-    public static readonly string[] levelNames = { "flower", "penguin", "dinosaur", "earth", "wasp", "parrot", "butterfly",
+    static readonly string[] levelNames = { "flower", "penguin", "dinosaur", "earth", "wasp", "parrot", "butterfly",
         "ironman", "peppa", "angrybird", "piplup", "princess", "bart", "witch", "christmastree", "bacteria", "fish",
         "guineapig", "hellokitty", "medal", "mickey", "owl", "ring", "santa", "scooby", "superman" };
 

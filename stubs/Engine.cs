@@ -23,7 +23,7 @@ namespace UnityEngine
         internal Object Copy() => (Object)MemberwiseClone();
 
         public static void Destroy(Object obj, float t = 0) => Engine.Destroy(obj, t);
-        public static void DontDestroyOnLoad(Object obj) => ((obj as Component)?.gameObject ?? (GameObject)obj).kept = true;
+        public static void DontDestroyOnLoad(Object obj) => ((GameObject)obj).kept = true;
         public static T Instantiate<T>(T original, Vector3 position, Quaternion rotation) where T : Object
             => (T)(Object)Engine.Clone((GameObject)(Object)original, position, rotation);
     }

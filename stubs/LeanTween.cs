@@ -4,7 +4,7 @@ using System;
 using System.Collections.Generic;
 using UnityEngine;
 
-public enum LeanTweenType { notUsed, linear, easeOutBack, easeInOutCirc, easeSpring, easeOutCubic, pingPong }
+public enum LeanTweenType { easeOutBack, easeInOutCirc, easeSpring, pingPong }
 
 public class LTDescr
 {

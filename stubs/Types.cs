@@ -75,12 +75,12 @@ namespace UnityEngine
         public Color startColor;
     }
 
+    // Nothing is drawn, so playing an animation shows nothing.
     public class Animation : Behaviour
     {
-        public bool isPlaying;
-        public void Play() => isPlaying = true;
+        public void Play() { }
         public void Rewind() { }
-        public void Stop() => isPlaying = false;
+        public void Stop() { }
     }
 
     public class Camera
