@@ -205,7 +205,7 @@ public class PlayManager : MonoBehaviour {
         }
             
         if (state == playManagerState.Mixing_Dragging) {
-			if (Input.GetTouch(0).phase == TouchPhase.Ended)
+			if (Input.GetTouch(0).phase == TouchPhase.Ended || Input.GetTouch(0).phase == TouchPhase.Canceled)
             {
                 state = playManagerState.Mixing_Dropping;
             }
@@ -326,7 +326,7 @@ public class PlayManager : MonoBehaviour {
 
         if (state == playManagerState.Painting_Dragging)
         {
-			if (Input.GetTouch(0).phase == TouchPhase.Ended)
+			if (Input.GetTouch(0).phase == TouchPhase.Ended || Input.GetTouch(0).phase == TouchPhase.Canceled)
             {
                 state = playManagerState.Painting_Dropping;
             }

@@ -117,14 +117,16 @@ namespace UnityEngine
         static Touch touch;
         static bool touching, pressed;
         static Vector2 target;
+        static TouchPhase end = TouchPhase.Ended;
 
         public static int touchCount => touching ? 1 : 0;
-        public static Touch GetTouch(int index) => touch;
+        public static Touch GetTouch(int index) => index < touchCount ? touch : throw new ArgumentException("Index out of bounds.");
         public static Vector3 mousePosition => touch.position;
 
         public static void Press(Vector2 at) { pressed = true; target = at; }
         public static void Move(Vector2 to) => target = to;
-        public static void Release() => pressed = false;
+        public static void Release() => (pressed, end) = (false, TouchPhase.Ended);
+        public static void Cancel() => (pressed, end) = (false, TouchPhase.Canceled);
         internal static void Reset() => pressed = touching = false;
 
         internal static void Frame()
@@ -132,11 +134,11 @@ namespace UnityEngine
             if (pressed)
             {
                 bool still = touch.position.x == target.x && touch.position.y == target.y;
-                touch.phase = !touching || touch.phase == TouchPhase.Ended ? TouchPhase.Began : still ? TouchPhase.Stationary : TouchPhase.Moved;
+                touch.phase = !touching || touch.phase == end ? TouchPhase.Began : still ? TouchPhase.Stationary : TouchPhase.Moved;
                 touching = true;
                 touch.position = target;
             }
-            else if (touching && touch.phase != TouchPhase.Ended) touch.phase = TouchPhase.Ended;
+            else if (touching && touch.phase != end) touch.phase = end;
             else touching = false;
         }
     }

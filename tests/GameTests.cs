@@ -67,6 +67,16 @@ public class GameTests : IDisposable
         Host.Frames(1);
     }
 
+    // A touch the device cancels mid-drag, as by a call coming in; the drag ends and play waits.
+    static PlayManager.playManagerState Cancelled(string name)
+    {
+        Input.Press(At(name));
+        Host.Frames(1);
+        Input.Cancel();
+        Host.Frames(Host.Second);
+        return Find("PlayManager").GetComponent<PlayManager>().state;
+    }
+
     static string ActiveSplodges() => string.Join(" ", Engine.Objects.Where(g => g.activeInHierarchy && g.name.StartsWith("Splodge_")).Select(g => g.name.Substring(8)));
     static int[] Unlocked() => Enumerable.Range(0, 26).Where(i => !Data.levelLockedStatus[i]).ToArray();
 
@@ -238,6 +248,7 @@ public class GameTests : IDisposable
         Assert.Equal(At("PaintRed").x, play.droplet.transform.position.x);
         Run("drag PaintBlue Background");
         Assert.Equal(1, play.mistakes);
+        Assert.Equal(PlayManager.playManagerState.Mixing_Waiting, Cancelled("PaintBlue"));
         Run("drag PaintBlue Splodge_BLUE");
         Assert.True(Find("Splodge_BLUE").GetComponent<Splodge>().hasA);
         Assert.Equal(PlayManager.playManagerState.Mixing_Waiting, play.state);
@@ -294,6 +305,7 @@ public class GameTests : IDisposable
         Assert.Equal("flower_sketch", sketch.baseSketch.sprite.name);
         Assert.Equal("flower_blue", sketch.sketches[(int)colours.BLUE].sprite.name);
         Assert.Contains("event Splodge Unsuccessfully Dropped", Run("drag Splodge_BLUE Background"));
+        Assert.Equal(PlayManager.playManagerState.Painting_Waiting, Cancelled("Splodge_BLUE"));
         Run(level0[2]);
         Assert.True(sketch.sketches[(int)colours.BLUE].enabled);
         Assert.False(sketch.sketches[(int)colours.YELLOW].enabled);
