@@ -25,13 +25,13 @@ public class ButtonActionHintsYes : MonoBehaviour {
 		if(DataManager.data.hintsOn == false)
 		{
 			DataManager.data.hintsOn = true;
-			hintsButton.sprite = hintsButton2Stars;
+			hintsButton.sprite = hintsButton3Stars;
 		}
 
 		else if(DataManager.data.hintsOn == true)
 		{
 			DataManager.data.hintsOn = false;
-			hintsButton.sprite = hintsButton3Stars;
+			hintsButton.sprite = hintsButton2Stars;
 		}
 		
 		hints.SetActive(false);

@@ -86,7 +86,7 @@ public class PlayManager : MonoBehaviour {
     public Color green = new Color(0,1,0);
     public Color blue = new Color(0,0,1);
     public Color yellow = new Color(1,0.92f,0.016f);
-    public Color brown = new Color(1,1,0);
+    public Color brown = new Color(0.6f,0.3f,0);
     public Color purple = new Color(1,0,1);
     public Color orange = new Color(1,0.5f,0);
     public Color pink = new Color(1,0.5f,0.5f);
