@@ -724,19 +724,19 @@ public class PlayManager : MonoBehaviour {
 
 
         // Dependancies
-        if (splodges[6].gameObject.activeSelf && !splodges[3].gameObject.activeSelf) {
+        if (splodges[(int)colours.BROWN].gameObject.activeSelf && !splodges[(int)colours.GREEN].gameObject.activeSelf) {
             InitLevelColourDependancy(colours.GREEN, level);
 		}
 
-        if (splodges[7].gameObject.activeSelf && !splodges[9].gameObject.activeSelf) {
+        if (splodges[(int)colours.PINK].gameObject.activeSelf && !splodges[(int)colours.WHITE].gameObject.activeSelf) {
 			InitLevelColourDependancy (colours.WHITE, level);
 		}
 
-        if (splodges[8].gameObject.activeSelf && !splodges[9].gameObject.activeSelf) {
+        if (splodges[(int)colours.GREY].gameObject.activeSelf && !splodges[(int)colours.WHITE].gameObject.activeSelf) {
 			InitLevelColourDependancy (colours.WHITE, level);
 		}
 
-        if (splodges[8].gameObject.activeSelf && !splodges[10].gameObject.activeSelf) {
+        if (splodges[(int)colours.GREY].gameObject.activeSelf && !splodges[(int)colours.BLACK].gameObject.activeSelf) {
 			InitLevelColourDependancy (colours.BLACK, level);
 		}
 	}
