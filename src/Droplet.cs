@@ -107,9 +107,7 @@ public class Droplet : MonoBehaviour {
 	
 		colour = _colour;
 			
-		Color _color;
-		
-		_color = playManager.colourToRGB[_colour];
+		Color _color = playManager.colourToRGB[_colour];
 		// Lightens each channel by 0.2: (0.5, 0.2, 0.2) becomes (0.7, 0.4, 0.4), and channels may
 		// go past 1.
 		_color.r += 0.2f;
@@ -194,28 +192,27 @@ public class Droplet : MonoBehaviour {
 	
 		Splodge splodge = other.gameObject.GetComponent<Splodge>();
 	
-		bool Filled;
-		Filled = true;
+		bool filled = true;
 		
 		// A splodge is filled when every used mix slot (not NONE) has its colour.
 		if(splodge.mixA != colours.NONE && splodge.hasA == false) 
 		{
-			Filled = false;
+			filled = false;
 		}
 
 		if(splodge.mixB != colours.NONE && splodge.hasB == false) 
 		{
-			Filled = false;
+			filled = false;
 		}
 
 		if(splodge.mixC != colours.NONE && splodge.hasC == false) 
 		{
-			Filled = false;
+			filled = false;
 		}
 
 					
 		// A filled splodge needs nothing more, so every droplet stays neutral over it.
-		if(Filled == true)
+		if(filled == true)
 		{
 			SetEmotion(dropletEmotions.NORMAL);
 		}

@@ -214,7 +214,7 @@ public class PlayManager : MonoBehaviour {
         if (state == playManagerState.Mixing_Dropping) {
 			if (droplet.splodgeCollidedWith != null) { // dropped on a splodge
                 Splodge splodgeCollided = droplet.splodgeCollidedWith.gameObject.GetComponent<Splodge>();
-                colours colourDroplet = droplet.GetComponent<Droplet>().colour;
+                colours colourDroplet = droplet.colour;
                 // "Mixed Correctly" plays only when the droplet supplies an ingredient the splodge
                 // still lacks. The success sound below also plays for an ingredient that is
                 // already there.
@@ -345,9 +345,9 @@ public class PlayManager : MonoBehaviour {
 
             if (hit) { // dropped on the sketch
                 MasterAudio.FireCustomEvent("Splodge Successfully Dropped", new Vector3(0f, 0f, 0f), true);
-                colours colour = ((Splodge)draggedSplodge.GetComponent<Splodge>()).colour;
+                colours colour = draggedSplodge.GetComponent<Splodge>().colour;
 				draggedSplodge.GetComponent<Splodge>().StopDragging(true);
-                sketch.GetComponent<Sketch>().acceptDroplet(colour);
+                sketch.acceptDroplet(colour);
 				state = playManagerState.Painting_Checking_For_All_Dropped;
 			} else { // didnt drop on the sketch
 				state = playManagerState.Painting_Waiting;
@@ -509,7 +509,7 @@ public class PlayManager : MonoBehaviour {
 	void DoSplashParticle(Vector3 position, Quaternion rotation, colours colour, GameObject particle) {
 		// Each splash is destroyed after one second. colour must be one of the keys added in
 		// Awake, or the dictionary lookup throws.
-		GameObject particleSplash = Instantiate(particle, position, rotation) as GameObject;
+		GameObject particleSplash = Instantiate(particle, position, rotation);
 		particleSplash.GetComponent<ParticlePaintSplash> ().SetColour (colourToRGB[colour]);
 		Destroy (particleSplash, 1);
 	}

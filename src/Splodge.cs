@@ -41,9 +41,8 @@ public class Splodge : MonoBehaviour
         outline.color = playManager.colourToRGB[colour];
         mixed.color = playManager.colourToRGB[colour];
 
-        float req = transform.localPosition.y;
-        float perc = 1 - (req / Y) - All;
-        transform.localScale = new Vector3(perc, perc, perc);
+        float scale = 1 - (transform.localPosition.y / Y) - All;
+        transform.localScale = new Vector3(scale, scale, scale);
 
         startDrag = transform.localPosition;
     }
@@ -56,16 +55,15 @@ public class Splodge : MonoBehaviour
 
         UpdateGraphic();
 
-        float req = transform.localPosition.y;
-        float perc = 1 - (req / Y) - All;
-        transform.localScale = new Vector3(perc, perc, perc);
+        float scale = 1 - (transform.localPosition.y / Y) - All;
+        transform.localScale = new Vector3(scale, scale, scale);
 
         if (state == splodgeStates.DRAGGING)
         {
             Vector2 touchPosition = Input.GetTouch(0).position;
-            double x = Camera.main.ScreenToWorldPoint(touchPosition).x;
-            double y = Camera.main.ScreenToWorldPoint(touchPosition).y;
-            transform.localPosition = new Vector2((float)x, (float)y);
+            float x = Camera.main.ScreenToWorldPoint(touchPosition).x;
+            float y = Camera.main.ScreenToWorldPoint(touchPosition).y;
+            transform.localPosition = new Vector2(x, y);
 
         }
     }
@@ -90,12 +88,12 @@ public class Splodge : MonoBehaviour
 
         inside.color = playManager.colourToRGB[col];
 
-        bool q = true;
-        if (mixA != colours.NONE && !hasA) q = false;
-        if (mixB != colours.NONE && !hasB) q = false;
-        if (mixC != colours.NONE && !hasC) q = false;
+        bool fullyMixed = true;
+        if (mixA != colours.NONE && !hasA) fullyMixed = false;
+        if (mixB != colours.NONE && !hasB) fullyMixed = false;
+        if (mixC != colours.NONE && !hasC) fullyMixed = false;
 
-        if (q)
+        if (fullyMixed)
             mixed.enabled = true;
         else
             mixed.enabled = false;
@@ -118,21 +116,19 @@ public class Splodge : MonoBehaviour
     {
         state = splodgeStates.DRAGGING;
         Vector2 touchPosition = Input.GetTouch(0).position;
-        double x = Camera.main.ScreenToWorldPoint(touchPosition).x;
-        double y = Camera.main.ScreenToWorldPoint(touchPosition).y;
-        transform.localPosition = new Vector2((float)x, (float)y);
+        float x = Camera.main.ScreenToWorldPoint(touchPosition).x;
+        float y = Camera.main.ScreenToWorldPoint(touchPosition).y;
+        transform.localPosition = new Vector2(x, y);
     }
 
     public void StopDragging(bool successFailure)
     {
-        const bool success = true;
-
-        if (successFailure == !success)
+        if (successFailure == false)
         {
             state = splodgeStates.RETURNING;
             LeanTween.moveLocal(this.gameObject, startDrag, 0.1f);
         }
-        else if (successFailure == success)
+        else if (successFailure == true)
         {
             state = splodgeStates.WAITING;
             gameObject.SetActive(false);
