@@ -31,9 +31,9 @@ public class PlayManager : MonoBehaviour {
         Transition_Waiting_Painting_To_Level_Done = 99,
 
         Working = 10,
-        Init45tlBalls = 11,
-        WaitingFor45tlBallsToFinish = 12,
-        CheckFor45tlBalls = 13,
+        InitBalls = 11,
+        WaitingForBallsToFinish = 12,
+        CheckForBalls = 13,
         FinishingMove = 14
     }
 
