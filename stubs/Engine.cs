@@ -67,9 +67,7 @@ namespace UnityEngine
 
         public void SendMessage(string method, object value = null)
         {
-            bool received = false;
-            foreach (var b in components.OfType<MonoBehaviour>().ToList()) received |= b.Call(method, value);
-            if (!received) Console.WriteLine($"SendMessage {method} has no receiver!");
+            if (!Engine.Send(this, method, value)) Console.WriteLine($"SendMessage {method} has no receiver!");
         }
     }
 
@@ -200,9 +198,12 @@ namespace UnityEngine
             if (under && Input.touchCount > 0 && Input.GetTouch(0).phase == TouchPhase.Began) Send(under, "OnMouseDown");
         }
 
-        internal static void Send(GameObject g, string method, object value = null)
+        // Calls the method on each of g's scripts; false when none has it.
+        internal static bool Send(GameObject g, string method, object value = null)
         {
-            foreach (var b in g.components.OfType<MonoBehaviour>().ToList()) b.Call(method, value);
+            bool received = false;
+            foreach (var b in g.components.OfType<MonoBehaviour>().ToList()) received |= b.Call(method, value);
+            return received;
         }
 
         internal static void Wake(GameObject g)
